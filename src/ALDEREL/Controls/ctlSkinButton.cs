@@ -32,6 +32,7 @@ namespace ALDEREL.Controls
         /// </summary>
         public ctlSkinButton()
         {
+            InitializeComponent();
             this.MouseEnter += new System.EventHandler(ImageButton_MouseEnter);
             this.MouseLeave += new System.EventHandler(ImageButton_MouseLeave);
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(ImageButton_MouseDown);
