@@ -111,6 +111,13 @@ namespace RelayTimer.Tests
             ctlSlideButton button = NewSlideButton();
             button.IsOn = false;
             Assert.Same(button.OffImage, button.Image);
+
+            // A designer sets IsOn before the images; the off state must keep the off image.
+            button = new ctlSlideButton();
+            button.IsOn = false;
+            button.OffImage = new Bitmap(4, 4);
+            button.OnImage = new Bitmap(4, 4);
+            Assert.Same(button.OffImage, button.Image);
         }
 
         [Fact]

@@ -76,6 +76,8 @@ namespace ALDEREL.Controls
                 drawFormat.LineAlignment = StringAlignment.Center;
                 e.Graphics.DrawString(m_caption, m_textFont,
                     drawBrush, ClientRectangle, drawFormat);
+                drawBrush.Dispose();
+                drawFormat.Dispose();
             }
         }
 

@@ -123,9 +123,9 @@ namespace ALDEREL.Controls
             set
             {
                 m_OffImage = value;
-                // OffImage is also frame 2 of the animation.
+                // OffImage is also frame 2 of the animation. It is shown only while enabled and off.
                 skin_aniSwitch[2] = value;
-                if (m_OffImage != null)
+                if (m_OffImage != null && !IsOn && this.Enabled)
                 {
                     Image = value;
                 }
@@ -140,12 +140,12 @@ namespace ALDEREL.Controls
             set
             {
                 m_OnImage = value;
-                // OnImage is also frame 0 of the animation. The control is resized to it only
-                // while enabled.
+                // OnImage is also frame 0 of the animation. While enabled the image of the current
+                // state is shown and the control is resized to OnImage.
                 skin_aniSwitch[0] = value;
                 if (this.Enabled)
                 {
-                    Image = value;
+                    Image = IsOn ? value : m_OffImage;
                     if (value != null)
                     {
                         this.Size = value.Size;
