@@ -43,15 +43,14 @@ namespace RelayTimer
             
 
         }
-        private void InitStaus()
+        private void InitStatus()
         {
             if (RegisterCheck.CheckExpiration())
                 this.Text = "Register " + RegisterCheck.DaysLeft + " Days Left";
             else
                 this.Text = "Evaluation Version Expired";
 
-            // The text must match the starting value of nSec; change both together.
-            labelTimeTip.Text = timeTipString + "5 Second"; 
+            labelTimeTip.Text = timeTipString + nSec + " Second"; 
             btnRegisterLater.Enabled = false;
             
 
@@ -116,7 +115,7 @@ namespace RelayTimer
             {
                 // A Win32Exception here, for example when no handler is registered for the link,
                 // is ignored and the user sees nothing.
-                Process myProc = Process.Start(strBuyNowURL);
+                Process.Start(strBuyNowURL);
             }
             catch (System.ComponentModel.Win32Exception)
             {
@@ -191,7 +190,7 @@ namespace RelayTimer
             lbVersion.Text = HelpFunction.GetBuildVersion();
 
             // The countdown starts on Load, when the dialog is shown, not when it is constructed.
-            InitStaus();
+            InitStatus();
         }
 
         private void LinkLabel2_LinkClicked(object sender, EventArgs e)
