@@ -204,7 +204,7 @@ namespace ALDEREL.Controls
             {
                 // Only a real change redraws. Setting the state from code swaps the image
                 // directly, without any animation.
-                if (!(m_IsOn == value))
+                if (m_IsOn != value)
                 {
                     m_IsOn = value;
                     if (this.Enabled)
