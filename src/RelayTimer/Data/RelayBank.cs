@@ -47,8 +47,7 @@ namespace RelayTimer.Data
         {
             for (int i = 0; i < RelaysCount; i++)
             {
-                Relay r = mRelays[i];
-                r.SwitchToAutomode();
+                mRelays[i].SwitchToAutomode();
             }
         }
 
@@ -56,10 +55,9 @@ namespace RelayTimer.Data
         {
             for (int i = 0; i < RelaysCount; i++)
             {
-                Relay r = mRelays[i];
                 // Each relay gets its own clone, so a later edit to one relay's setting leaves the
                 // others and the caller's object unchanged.
-                r.OverrideSetting = setting.Clone();
+                mRelays[i].OverrideSetting = setting.Clone();
             }
         }
 
@@ -80,8 +78,7 @@ namespace RelayTimer.Data
         {
             for (int i = 0; i < RelaysCount; i++)
             {
-                Relay r = mRelays[i];
-                r.TurnOffRelayManually();
+                mRelays[i].TurnOffRelayManually();
             }
         }
 
@@ -89,22 +86,19 @@ namespace RelayTimer.Data
         {
             for (int i = 0; i < RelaysCount; i++)
             {
-                Relay r = mRelays[i];
-                r.TurnOnRelayManually();
+                mRelays[i].TurnOnRelayManually();
             }
         }
 
 
         public void TurnOnRelay(int relayId)
         {
-            Relay r = mRelays[relayId];
-            r.TurnOnRelayManually();
+            mRelays[relayId].TurnOnRelayManually();
         }
 
         public void TurnOffRelay(int relayId)
         {
-            Relay r = mRelays[relayId];
-            r.TurnOffRelayManually();
+            mRelays[relayId].TurnOffRelayManually();
         }
 
         /// <summary>
